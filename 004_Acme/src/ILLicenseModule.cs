@@ -1,0 +1,9 @@
+/// <summary>
+/// Has no members. Constructing it sets no state.
+/// </summary>
+internal class ILLicenseModule
+{
+    public ILLicenseModule()
+    {
+    }
+}

@@ -1,0 +1,20 @@
+namespace WelroNo;
+#pragma warning disable
+using System.Runtime.CompilerServices;
+using Autodesk.AutoCAD.ApplicationServices;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.EditorInput;
+using Autodesk.AutoCAD.Geometry;
+using Autodesk.AutoCAD.Runtime;
+using AcAp = Autodesk.AutoCAD.ApplicationServices.Application;
+
+/// <summary>
+/// Класс реализующий команду AutoCAD.
+/// </summary>
+public class AutoCADCommand
+{
+    ///<summary>конструктор</summary>
+
+    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
+    public AutoCADCommand() { }
+}

@@ -1,0 +1,35 @@
+namespace WelroNo.UI;
+
+using System;
+using System.Runtime.CompilerServices;
+using System.Windows.Input;
+
+/// <summary>
+/// ICommand that forwards to delegates so view-model actions can be bound to WPF buttons.
+/// </summary>
+public class RelayCommand : ICommand
+{
+    private readonly Action<object> _execute;
+    /// <summary>
+    /// Optional; when null the command is treated as always able to run.
+    /// </summary>
+    private readonly Predicate<object>? _canExecute;
+
+    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
+    public RelayCommand(Action<object> execute) { }
+
+    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
+    public RelayCommand(Action<object> execute, Predicate<object>? canExecute) { }
+
+    [global::System.Diagnostics.DebuggerStepThrough]
+    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
+    public bool CanExecute(object parameter) { return default; }
+    /// <summary>
+    /// Lets WPF re-query CanExecute when its command manager asks bound controls to refresh their
+    /// state.
+    /// </summary>
+    public event EventHandler? CanExecuteChanged {[global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]add { } [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]remove { } }
+
+    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
+    public void Execute(object parameter) { }
+}

@@ -1,0 +1,23 @@
+using Autodesk.AutoCAD.EditorInput;
+using WelroNo.UI.ViewModel;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace WelroNo.UI.View
+{
+    /// <summary>
+    /// Interaction logic for LibraryView.xaml
+    /// </summary>
+    public partial class LibraryView : Window
+    {
+        /// <summary>
+        /// Plain dialog window; its result and the LibraryViewModel in DataContext are read by the
+        /// caller.
+        /// </summary>
+        public LibraryView()
+        {
+            InitializeComponent();
+        }
+        public LibraryViewPresenter ViewModel { get; set; }
+    }
+}
