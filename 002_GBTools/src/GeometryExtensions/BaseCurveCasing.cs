@@ -2,7 +2,6 @@ using System;
 using Acap = Autodesk.AutoCAD.ApplicationServices.Application;
 using Entity = Autodesk.AutoCAD.DatabaseServices.Entity;
 using AcGe = Autodesk.AutoCAD.Geometry;
-using Autodesk.AutoCAD.GraphicsInterface;
 using Autodesk.AutoCAD.DatabaseServices;
 
 namespace GeometryExtensions

@@ -11,8 +11,8 @@ namespace Acme.Civil.CivilIL.BO
     /// </summary>
     public abstract class BusinessObject
     {
-        List<BusinessRule> rules;
-        List<String> errors;
+        List<BusinessRule> rules = new List<BusinessRule>();
+        List<String> errors = new List<String>();
 
         /// <summary>
         /// Returns the stored list itself, not a copy, so callers that add to it change this
@@ -25,11 +25,18 @@ namespace Acme.Civil.CivilIL.BO
 
         protected void AddRule(BusinessRule rule)
         {
+            rules.Add(rule);
         }
 
         public bool IsValid()
         {
-            return true;
+            errors.Clear();
+            foreach (BusinessRule rule in rules)
+            {
+                if (!rule.Validate(this))
+                    errors.Add(rule.Error);
+            }
+            return errors.Count == 0;
         }
     }
 }

@@ -1,4 +1,4 @@
-namespace PRIRONOR.Civil.CivilIL.BO
+namespace Acme.Civil.CivilIL.BO
 {
     /// <summary>
     /// Unknown is last, so an unset value defaults to Alingment, not Unknown.

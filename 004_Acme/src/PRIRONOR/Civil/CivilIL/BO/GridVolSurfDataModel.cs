@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using PRIRONOR.Civil.CivilIL.BO;
+using Acme.Civil.CivilIL.BO;
 using System.Reflection;
 
-namespace PRIRONOR.Civil.CivilIL.BO
+namespace Acme.Civil.CivilIL.BO
 {
     /// <summary>
     /// Settings object for a grid comparison of two surfaces. The list and string members start as

@@ -1,5 +1,5 @@
 using IntelliLock.Licensing;
-using PRIRONOR.Civil.CivilIL.BO;
+using Acme.Civil.CivilIL.BO;
 using System.Collections.Generic;
 
 namespace PRIRONOR.Civil.CivilIL.Service

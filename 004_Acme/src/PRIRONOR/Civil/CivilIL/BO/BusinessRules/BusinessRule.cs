@@ -1,7 +1,7 @@
 using System;
 using System.Reflection;
 
-namespace PRIRONOR.Civil.CivilIL.BO.BusinessRules
+namespace Acme.Civil.CivilIL.BO.BusinessRules
 {
     /// <summary>
     /// Represents a business rule that tests if the provided object
