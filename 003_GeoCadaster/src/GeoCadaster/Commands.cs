@@ -16,12 +16,15 @@ namespace GeoCadaster
     {
 
         /// <summary>
-        /// Entry point callable from the script by this name; returning null gives the script nil.
+        /// Entry point callable from the script by this name: the adjustment runs behind a modal
+        /// progress dialog, and its output list goes back to the script.
         /// </summary>
         [LispFunction("GeoCadasterCalculateLists")]
         public ResultBuffer hwList(ResultBuffer args)
         {
-            return null;
+            ProgressBarAdjustment pBar = new ProgressBarAdjustment(args);
+            Autodesk.AutoCAD.ApplicationServices.Application.ShowModalDialog(pBar);
+            return pBar.argsOut;
         }
     }
 }

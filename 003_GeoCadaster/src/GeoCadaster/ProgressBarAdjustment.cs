@@ -6,7 +6,6 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.EditorInput;
 using System.Threading;
-using Autodesk.AutoCAD.PlottingServices;
 
 namespace GeoCadaster
 {
@@ -28,14 +27,12 @@ namespace GeoCadaster
             int maxProgress = (int)args.AsArray()[0].Value;
             ProgressBarMaximum = maxProgress;
             ProgressBarValue = 0;
-            // The worker starts inside the constructor, so Run may report progress before the form
-            // handle exists.
+            // The worker is created here and started when the dialog is shown.
             WorkingThread = new Thread(Run);
             // A background thread does not keep the process alive if the host exits
             // mid-calculation.
             WorkingThread.IsBackground = true;
             LabelText = "מחשב מטריצות  0%";
-            WorkingThread.Start();
         }
         public void Run()
         {
@@ -44,8 +41,8 @@ namespace GeoCadaster
             // argsOut is replaced here, so the empty buffer created above is what callers see only
             // while the calculation is still running.
             argsOut = mx.MartrixCaclMain(argsIn, this);
-            // Close is called from the worker thread, not the UI thread.
-            Close();
+            // Close is marshalled from the worker thread to the UI thread.
+            Invoke(new Action(Close));
         }
         public int ProgressBarMaximum
         {
@@ -115,6 +112,8 @@ namespace GeoCadaster
         }
         private void ProgressBarAdjustment_Shown(object sender, EventArgs e)
         {
+            // The worker starts once the dialog shows, so its Close cannot come before ShowDialog.
+            WorkingThread.Start();
         }
         private void ProgressBarAdjustment_FormClosed(object sender, FormClosedEventArgs e)
         {

@@ -30,30 +30,28 @@ namespace GeoCadaster
         }
         List<structLb_PARCEL_POINT> ListParcel_Points;
 
-        /// <summary>
-        /// Every accessor here returns a constant and ignores its argument or value, so this type
-        /// stores nothing yet.
-        /// </summary>
         public void AddListParcel_Points(string Point_ID, string Point_Name, double Radius)
         {
-
+            if (ListParcel_Points == null)
+                ListParcel_Points = new List<structLb_PARCEL_POINT>();
+            ListParcel_Points.Add(new structLb_PARCEL_POINT { Point_ID = Point_ID, Point_Name = Point_Name, Radius = Radius });
         }
         public string Point_ID(int i)
         {
-            return null;
+            return ListParcel_Points[i].Point_ID;
         }
         public double Radius(int i)
         {
-            return 0;
+            return ListParcel_Points[i].Radius;
         }
         /// <summary>
-        /// Always reports 0, so loops bounded by it never run.
+        /// The number of boundary points added so far.
         /// </summary>
         public int ListParcel_Points_Count
         {
             get
             {
-                return 0;
+                return ListParcel_Points == null ? 0 : ListParcel_Points.Count;
             }
         }
 
@@ -61,22 +59,24 @@ namespace GeoCadaster
         {
             get
             {
-                return null;
+                return parcel_ID;
             }
 
             set
             {
+                parcel_ID = value;
             }
         }
         public Int16 Direction
         {
             get
             {
-                return 0;
+                return direction;
             }
 
             set
             {
+                direction = value;
             }
         }
 
@@ -84,11 +84,12 @@ namespace GeoCadaster
         {
             get
             {
-                return null;
+                return parcel_Name;
             }
 
             set
             {
+                parcel_Name = value;
             }
         }
 
@@ -96,11 +97,12 @@ namespace GeoCadaster
         {
             get
             {
-                return 0;
+                return legal_Area;
             }
 
             set
             {
+                legal_Area = value;
             }
         }
 
@@ -108,22 +110,24 @@ namespace GeoCadaster
         {
             get
             {
-                return 0;
+                return calculated_Area;
             }
 
             set
             {
+                calculated_Area = value;
             }
         }
         public Int16 Points_Count
         {
             get
             {
-                return 0;
+                return points_Count;
             }
 
             set
             {
+                points_Count = value;
             }
         }
     }

@@ -1,0 +1,41 @@
+// Stand-in for the host (AutoCAD's Autodesk.AutoCAD.Runtime), not the host's code.
+using System;
+
+namespace Autodesk.AutoCAD.Runtime
+{
+    /// <summary>
+    /// Marks a method that AutoLISP calls by this name.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class LispFunctionAttribute : Attribute
+    {
+        public LispFunctionAttribute(string globalName) { GlobalName = globalName; }
+        public string GlobalName { get; }
+    }
+
+    /// <summary>
+    /// Marks a method that the host runs as a command of this name.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class CommandMethodAttribute : Attribute
+    {
+        public CommandMethodAttribute(string globalName) { GlobalName = globalName; }
+        public string GlobalName { get; }
+    }
+
+    /// <summary>
+    /// The AutoLISP result-buffer type codes.
+    /// </summary>
+    public enum LispDataType
+    {
+        None = 5000,
+        Double = 5001,
+        Int16 = 5003,
+        Text = 5005,
+        Int32 = 5010,
+        ListBegin = 5016,
+        ListEnd = 5017,
+        Nil = 5019,
+        T_atom = 5021,
+    }
+}
