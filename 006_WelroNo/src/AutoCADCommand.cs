@@ -17,4 +17,13 @@ public class AutoCADCommand
 
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public AutoCADCommand() { }
+
+    ///<summary>открывает палитру библиотек</summary>
+    [CommandMethod("DwgExplorer")]
+    public void ShowDwgExplorer()
+    {
+        var paletteSet = new Autodesk.AutoCAD.Windows.PaletteSet("DWG Explorer");
+        paletteSet.AddVisual("Libraries", new WelroNo.UI.View.DwgExplorerDialog());
+        paletteSet.Visible = true;
+    }
 }

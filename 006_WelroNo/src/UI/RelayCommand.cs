@@ -16,20 +16,24 @@ public class RelayCommand : ICommand
     private readonly Predicate<object>? _canExecute;
 
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    public RelayCommand(Action<object> execute) { }
+    public RelayCommand(Action<object> execute) : this(execute, null) { }
 
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    public RelayCommand(Action<object> execute, Predicate<object>? canExecute) { }
+    public RelayCommand(Action<object> execute, Predicate<object>? canExecute)
+    {
+        _execute = execute;
+        _canExecute = canExecute;
+    }
 
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    public bool CanExecute(object parameter) { return default; }
+    public bool CanExecute(object parameter) { return _canExecute == null || _canExecute(parameter); }
     /// <summary>
     /// Lets WPF re-query CanExecute when its command manager asks bound controls to refresh their
     /// state.
     /// </summary>
-    public event EventHandler? CanExecuteChanged {[global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]add { } [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]remove { } }
+    public event EventHandler? CanExecuteChanged {[global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]add { CommandManager.RequerySuggested += value; } [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]remove { CommandManager.RequerySuggested -= value; } }
 
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    public void Execute(object parameter) { }
+    public void Execute(object parameter) { _execute(parameter); }
 }

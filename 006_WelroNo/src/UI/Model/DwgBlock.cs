@@ -1,4 +1,8 @@
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
+using System.IO;
+using System.Linq;
 using System.Windows.Media;
 
 namespace WelroNo.UI.Model
@@ -7,8 +11,13 @@ namespace WelroNo.UI.Model
     /// Plain holder for one drawing block: name, path, preview bitmap, layer and colour. No field
     /// is checked on set, so any of them may be null.
     /// </summary>
-    public class DwgBlock
+    public class DwgBlock : INotifyPropertyChanged
     {
+        /// <summary>
+        /// Raised when the preview (ImageB) is set, so the list shows it.
+        /// </summary>
+        public event PropertyChangedEventHandler PropertyChanged;
+
         private string _fileName;
 
         /// <summary>
@@ -16,12 +25,22 @@ namespace WelroNo.UI.Model
         /// </summary>
         public string FileName { get => _fileName; set => _fileName = value; }
 
+        /// <summary>
+        /// FileName under the name the list and its filter use.
+        /// </summary>
+        public string Name => FileName;
+
         private string _filePath;
 
         /// <summary>
         /// Gets or sets a value indicating the judgment criteria of address.
         /// </summary>
         public string FilePath { get => _filePath; set => _filePath = value; }
+
+        /// <summary>
+        /// The folder of FilePath.
+        /// </summary>
+        public string DirPath => Path.GetDirectoryName(FilePath);
 
         private Bitmap _image;
 
@@ -53,7 +72,15 @@ namespace WelroNo.UI.Model
         /// <summary>
         /// Gets or sets a value indicating the judgment criteria of image.
         /// </summary>
-        public ImageSource ImageB { get => _imageB; set => _imageB = value; }
+        public ImageSource ImageB
+        {
+            get => _imageB;
+            set
+            {
+                _imageB = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ImageB)));
+            }
+        }
 
         /// <summary>
         /// Starts at zero; nothing shown here reads or changes it.
@@ -89,6 +116,14 @@ namespace WelroNo.UI.Model
             this.FileName = name;
             this.FilePath = path;
             this.Image = null;
+        }
+
+        /// <summary>
+        /// One block per drawing file, in the files' order.
+        /// </summary>
+        public static IEnumerable<DwgBlock> FromFileList(IEnumerable<FileInfo> files)
+        {
+            return files.Select(f => new DwgBlock(f.Name, f.FullName));
         }
 
         /// <summary>

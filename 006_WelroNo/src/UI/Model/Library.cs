@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using WelroNo.Utils;
 
 namespace WelroNo.UI.Model
 {
@@ -33,6 +34,11 @@ namespace WelroNo.UI.Model
         /// </summary>
         public String Path { get => _path; set => _path = value; }
 
+        /// <summary>
+        /// Path under the name the palette uses.
+        /// </summary>
+        public String DirPath { get => Path; set => Path = value; }
+
         private String _extension;
 
         /// <summary>
@@ -54,12 +60,37 @@ namespace WelroNo.UI.Model
         /// </summary>
         public String Layer { get => _layer; set => _layer = value; }
 
+        /// <summary>
+        /// Layer under the name the palette uses.
+        /// </summary>
+        public String LayerName { get => Layer; set => Layer = value; }
+
         private String _colour;
 
         /// <summary>
         /// Gets or sets a value indicating the judgment criteria of colour.
         /// </summary>
         public String Colour { get => _colour; set => _colour = value; }
+
+        /// <summary>
+        /// 0 a root library, 1 a sub-library, 2 a folder set.
+        /// </summary>
+        public int type { get; set; }
+
+        /// <summary>
+        /// Whether the library's files are listed sorted by their extension.
+        /// </summary>
+        public bool SortByTypeIsActive { get; set; }
+
+        /// <summary>
+        /// The INI file this library is read from and saved to; null for a plain folder.
+        /// </summary>
+        public String IniPath { get; set; }
+
+        /// <summary>
+        /// The root list beside the add-in's assembly.
+        /// </summary>
+        static string RootListPath => System.IO.Path.Combine(Helper.GetAssemblyLocation(), "ElritiaLibList.ini");
 
         /// <summary>
         /// Only these four names are checked by Error and IsValid; a field left out here is never
@@ -108,6 +139,81 @@ namespace WelroNo.UI.Model
             this.Status = status;
             this.Layer = layer;
             this.Colour = colour;
+        }
+
+        /// <summary>
+        /// The library that the INI file at path describes, or, given a folder, that folder as a
+        /// library. Throws when the file is missing or describes none.
+        /// </summary>
+        /// <param name="path"> An INI file or a folder. </param>
+        /// <param name="type"> 0 root, 1 sub-library, 2 folder set. </param>
+        public Library(string path, int type) : this()
+        {
+            this.type = type;
+            if (Directory.Exists(path))
+            {
+                this.Path = path;
+                this.Name = new DirectoryInfo(path).Name;
+                return;
+            }
+            if (!File.Exists(path))
+                throw new FileNotFoundException("No library file", path);
+            List<Library> libs = Helper.ReadINI(path, type);
+            if (libs.Count == 0)
+                throw new InvalidDataException("No library in " + path);
+            CopyFrom(libs[0]);
+        }
+
+        /// <summary>
+        /// A new root library at the given folder.
+        /// </summary>
+        public Library(string path) : this()
+        {
+            this.Path = path;
+            this.type = 0;
+            this.IniPath = RootListPath;
+        }
+
+        /// <summary>
+        /// Re-reads the library from its INI file, where it has one.
+        /// </summary>
+        public void LoadIni()
+        {
+            if (IniPath == null)
+                return;
+            Library saved = Helper.ReadINI(IniPath, type).Find(l => type != 0 || l.Path == Path);
+            if (saved != null)
+                CopyFrom(saved);
+        }
+
+        /// <summary>
+        /// Saves a root library's entry in the root list, or a sub-library's own INI file.
+        /// </summary>
+        public void SaveIni()
+        {
+            if (type == 0)
+            {
+                IniPath = RootListPath;
+                Helper.RemoveLibraryFromINI(this, IniPath);
+                Helper.AppendLibraryToINI(this, IniPath);
+            }
+            else
+            {
+                IniPath = IniPath ?? System.IO.Path.Combine(Path, "ElritiaSubLib.ini");
+                Helper.ReWriteINI(IniPath, Helper.ToINISection(this));
+            }
+        }
+
+        void CopyFrom(Library lib)
+        {
+            this.Name = lib.Name;
+            this.AppName = lib.AppName;
+            this.Path = lib.Path;
+            this.Extension = lib.Extension;
+            this.Status = lib.Status;
+            this.Layer = lib.Layer;
+            this.Colour = lib.Colour;
+            this.IniPath = lib.IniPath;
         }
 
         /// <summary>

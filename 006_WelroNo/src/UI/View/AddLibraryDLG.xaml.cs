@@ -35,18 +35,45 @@ public partial class AddLibraryDLG : Window
     /// The mode chooses whether fields start empty or are filled from the library being edited.
     /// </summary>
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    public AddLibraryDLG(DwgExplorerDialog parent, WelroNo.Utils.Helper.CreateOrEditLib mode) { }
+    public AddLibraryDLG(DwgExplorerDialog parent, WelroNo.Utils.Helper.CreateOrEditLib mode)
+    {
+        InitializeComponent();
+        _parent = parent;
+        _mode = mode;
+        isRootLibrary = mode != WelroNo.Utils.Helper.CreateOrEditLib.EditExistingSubLibrary;
+        if (mode == WelroNo.Utils.Helper.CreateOrEditLib.CreateNewRootLibrary)
+            MyInitCreateNewLibrary();
+        else
+            MyInitEditExistingLibrary();
+    }
 
 
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    private void MyInitEditExistingLibrary() { }
+    private void MyInitEditExistingLibrary()
+    {
+        Library lib = (Library)((TreeViewItem)_parent.treeview_Folders.SelectedItem).DataContext;
+        if (isRootLibrary)
+            LibToEdit = lib;
+        else
+            SubLibToEdit = lib;
+        tbBrowse.Text = lib.Path;
+        tbLibName.Text = lib.Name;
+        tbLayer.Text = lib.Layer;
+        changeDlgColorField(lib.Colour);
+    }
 
 
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    private void MyInitCreateNewLibrary() { }
+    private void MyInitCreateNewLibrary() { CleanAllFields(); }
 
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    private void CleanAllFields() { }
+    private void CleanAllFields()
+    {
+        tbBrowse.Text = "";
+        tbLibName.Text = "";
+        tbLayer.Text = "";
+        changeDlgColorField("");
+    }
 
     #endregion
     #region FUNCS
@@ -55,35 +82,73 @@ public partial class AddLibraryDLG : Window
     /// Builds a Library from the current text in the dialog's fields.
     /// </summary>
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    private Library CreateLibraryFromFormFields() { return default; }
+    private Library CreateLibraryFromFormFields()
+    {
+        Library source = isRootLibrary ? LibToEdit : SubLibToEdit;
+        Library lib = source == null ? new Library(tbBrowse.Text) : new Library(source) { type = source.type, IniPath = source.IniPath };
+        lib.Path = tbBrowse.Text;
+        lib.Name = tbLibName.Text;
+        lib.Layer = tbLayer.Text;
+        lib.Colour = tbColour.Text;
+        return lib;
+    }
     #endregion
 
     #region button Clicks
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    private void btnCancel_Click(object sender, RoutedEventArgs e) { }
+    private void btnCancel_Click(object sender, RoutedEventArgs e)
+    {
+        RaiseEvent(new RoutedEventArgs(CancelButtonClickEvent));
+        DialogResult = false;
+    }
 
     /// <summary>
     /// Runs validation and closes the dialog only when no error messages come back.
     /// </summary>
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    private void btnOK_Click(object sender, RoutedEventArgs e) { }
+    private void btnOK_Click(object sender, RoutedEventArgs e)
+    {
+        List<string> errors = ValidateInput();
+        if (errors.Count > 0)
+        {
+            System.Windows.MessageBox.Show(string.Join("\n", errors));
+            return;
+        }
+        Library lib = CreateLibraryFromFormFields();
+        // An edited root library leaves the root list under its old entry before it is saved.
+        if (_mode == WelroNo.Utils.Helper.CreateOrEditLib.EditExistingRootLibrary)
+            WelroNo.Utils.Helper.RemoveLibraryFromINI(LibToEdit, LibToEdit.IniPath);
+        lib.SaveIni();
+        if (_mode == WelroNo.Utils.Helper.CreateOrEditLib.CreateNewRootLibrary)
+            _parent.AddLibraryToTreeView(lib);
+        else
+            _parent.EditLibraryInTreeView(lib);
+        DialogResult = true;
+    }
 
     /// <summary>
     /// Opens a folder picker and puts the chosen path into the path field.
     /// </summary>
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    private void Browse_Click(object sender, RoutedEventArgs e) { }
+    private void Browse_Click(object sender, RoutedEventArgs e)
+    {
+        using (var dialog = new FolderBrowserDialog { SelectedPath = tbBrowse.Text })
+        {
+            if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                tbBrowse.Text = dialog.SelectedPath;
+        }
+    }
     #endregion
 
     #region validation
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    private static bool IsStringMissing(string value) { return default; }
+    private static bool IsStringMissing(string value) { return value == null || value.Trim() == string.Empty; }
 
     /// <summary>
     /// Checks that the path text refers to a folder that exists.
     /// </summary>
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    private static bool IsValidPathAddress(string value) { return default; }
+    private static bool IsValidPathAddress(string value) { return System.IO.Directory.Exists(value); }
 
     /// <summary>
     /// Registered routed event raised for Cancel; it bubbles, so parent elements can handle it.
@@ -92,23 +157,40 @@ public partial class AddLibraryDLG : Window
         nameof(CancelButtonClick), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(AddLibraryDLG));
     // Provide CLR accessors for the event
     public event RoutedEventHandler? CancelButtonClick
-    {[global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]add { }[global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]remove { }}
+    {[global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]add { AddHandler(CancelButtonClickEvent, value); }[global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]remove { RemoveHandler(CancelButtonClickEvent, value); }}
 
     /// <summary>
     /// Checks the layer text for characters that AutoCAD does not allow in layer names.
     /// </summary>
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    private static bool IsValidLayerName(string value) { return default; }
+    private static bool IsValidLayerName(string value)
+    {
+        return !IsStringContainsCharArr(value, new[] { '<', '>', '/', '\\', '"', ':', ';', '?', '*', '|', ',', '=', '`' });
+    }
 
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    private static bool IsStringContainsCharArr(string str, char[] arr) { return default; }
+    private static bool IsStringContainsCharArr(string str, char[] arr) { return str.IndexOfAny(arr) >= 0; }
 
     /// <summary>
     /// Returns a list of messages for every field that fails its check; an empty list means the
     /// input can be saved.
     /// </summary>
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    private List<string> ValidateInput() { return default; }
+    private List<string> ValidateInput()
+    {
+        var errors = new List<string>();
+        if (IsStringMissing(tbBrowse.Text))
+            errors.Add(global::WelroNo.Resources.Library_Path_is_missing);
+        else if (!IsValidPathAddress(tbBrowse.Text))
+            errors.Add(global::WelroNo.Resources.Library_Path_is_not_exist);
+        if (IsStringMissing(tbLibName.Text))
+            errors.Add(global::WelroNo.Resources.Library_name_is_missing);
+        if (IsStringMissing(tbLayer.Text))
+            errors.Add(global::WelroNo.Resources.Layer_name_is_missing);
+        else if (!IsValidLayerName(tbLayer.Text))
+            errors.Add(global::WelroNo.Resources.Layer_name_wrong);
+        return errors;
+    }
     #endregion
 
     #region checkbox
@@ -128,14 +210,27 @@ public partial class AddLibraryDLG : Window
 /// <param name="rgb"></param>
 /// <returns></returns>
 [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    private System.Windows.Media.Color RGB2Color(string rgb) { return default; }
+    private System.Windows.Media.Color RGB2Color(string rgb)
+    {
+        if (rgb.Contains(","))
+        {
+            string[] parts = rgb.Split(',');
+            return System.Windows.Media.Color.FromRgb(byte.Parse(parts[0]), byte.Parse(parts[1]), byte.Parse(parts[2]));
+        }
+        return (System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString(rgb);
+    }
 
 
     /// <summary>
     /// вызывается по кнопке, формирует цвет для фигуры в диалоге, а также очищает лейбл от #FF и оставляет только RGB
     /// </summary>
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    private void btn_ChooseColor_Click(object sender, RoutedEventArgs e) { }
+    private void btn_ChooseColor_Click(object sender, RoutedEventArgs e)
+    {
+        string[] color = WelroNo.Utils.ColorUtils.ShowColorDialog(tbColour.Text);
+        if (color != null)
+            changeDlgColorField(color[2]);
+    }
 
 
     /// <summary>
@@ -145,6 +240,13 @@ public partial class AddLibraryDLG : Window
     /// </summary>
     /// <param name="str"></param>
     [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
-    private void changeDlgColorField(string str) { }
+    private void changeDlgColorField(string str)
+    {
+        str = str ?? "";
+        if (str.Length == 9 && str.StartsWith("#FF"))
+            str = "#" + str.Substring(3);
+        tbColour.Text = str;
+        rec_Color.Fill = str == "" ? null : new SolidColorBrush(RGB2Color(str));
+    }
 #endregion
 }

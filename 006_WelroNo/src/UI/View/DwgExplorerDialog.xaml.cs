@@ -11,6 +11,7 @@ using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.EditorInput;
 using WelroNo.UI.Model;
 using WelroNo.UI.ViewModel;
+using WelroNo.Utils;
 using System.Windows.Input;
 using System.Windows;
 using System.CodeDom.Compiler;
@@ -83,6 +84,7 @@ namespace WelroNo.UI.View
         {
             TreeViewItem newFolder = new TreeViewItem();
             newFolder.DataContext = lib;
+            newFolder.Header = lib.Name + " (" + Helper.BuildTreeNodeBlockCounter(new DirectoryInfo(lib.DirPath), filesOfType) + ")";
 
 
 
@@ -277,18 +279,18 @@ namespace WelroNo.UI.View
                 libPath = this.assemblyDir + "\\ElritiaSubLib.ini";
             }
 
-            AddLibrary libv = new AddLibrary(libPath);
+            var mode = treeview_Folders.SelectedItem == null ? Helper.CreateOrEditLib.CreateNewRootLibrary
+                : ((TreeViewItem)treeview_Folders.SelectedItem).Tag != null ? Helper.CreateOrEditLib.EditExistingSubLibrary : Helper.CreateOrEditLib.EditExistingRootLibrary;
+            AddLibraryDLG libv = new AddLibraryDLG(this, mode);
             var interopHelper = new WindowInteropHelper(libv);
             if (autoCADeditor != null)
             {
                 var wHandle = Autodesk.AutoCAD.ApplicationServices.Application.MainWindow.Handle;
                 interopHelper.Owner = wHandle;
             }
-            if (libv.ShowDialog() == true)
-            {
-                //assign currently editing lib in treeview
-                CurrentEditedLibrary = treeview_Folders.SelectedItem as TreeViewItem;
-            }
+            //assign currently editing lib in treeview, before the dialog's OK hands the library on
+            CurrentEditedLibrary = treeview_Folders.SelectedItem as TreeViewItem;
+            libv.ShowDialog();
         }
 
         /// <summary>
@@ -359,6 +361,7 @@ namespace WelroNo.UI.View
                 if (item == selLib)
                 {
                     treeview_Folders.Items.Remove(item);
+                    Helper.RemoveLibraryFromINI((Library)item.DataContext, System.IO.Path.Combine(Helper.GetAssemblyLocation(), mainINIname));
                     break;
                 }
             }
@@ -490,6 +493,16 @@ namespace WelroNo.UI.View
 
         private void lstw_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
+            // The drawing becomes the block that GetDWXNargs describes, with its library's layer
+            // and colour.
+            if (lstw.SelectedItem is DwgBlock block && (treeview_Folders.SelectedItem as TreeViewItem)?.DataContext is Library lib)
+            {
+                currGlobalItem = block;
+                pathArg = block.FilePath;
+                layerArg = lib.Layer;
+                colorTypeArg = ColorUtils.ConvertStringToColorMethod(lib.Colour).ToString();
+                colorArg = lib.Colour;
+            }
         }
 
         /// <summary>
@@ -524,6 +537,12 @@ namespace WelroNo.UI.View
 
         private void DWGExplorerDialog_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
+            // The root list fills the tree the first time the palette shows.
+            if (IsVisible && treeview_Folders.Items.Count == 0)
+            {
+                foreach (Library lib in Helper.ReadINI(System.IO.Path.Combine(Helper.GetAssemblyLocation(), mainINIname), 0))
+                    AddLibraryToTreeView(lib);
+            }
         }
 
         // --------------------- <Filter> -------------------//

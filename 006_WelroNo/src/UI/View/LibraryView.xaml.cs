@@ -17,6 +17,16 @@ namespace WelroNo.UI.View
         public LibraryView()
         {
             InitializeComponent();
+            DataContext = new LibraryViewModel(new WelroNo.UI.Model.Library());
+        }
+
+        /// <summary>
+        /// Closes with true only when the library has no validation error.
+        /// </summary>
+        private void OK_Click(object sender, RoutedEventArgs e)
+        {
+            if (((LibraryViewModel)DataContext).Error == null)
+                DialogResult = true;
         }
         public LibraryViewPresenter ViewModel { get; set; }
     }

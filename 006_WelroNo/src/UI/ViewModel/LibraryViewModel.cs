@@ -5,8 +5,8 @@ using WelroNo.UI.Model;
 namespace WelroNo.UI.ViewModel
 {
     /// <summary>
-    /// Gives Path, Name, Layer and Colour to the add-library dialog. No validation runs, because
-    /// the indexer always returns an empty error.
+    /// Gives Path, Name, Layer and Colour of its library to the add-library dialog, with the
+    /// library's validation.
     /// </summary>
     public class LibraryViewModel : ViewModelBase, IDataErrorInfo
     {
@@ -17,31 +17,29 @@ namespace WelroNo.UI.ViewModel
         RelayCommand _saveCommand;
 
 
-        /// <summary>
-        /// The library argument is ignored, so _library always stays null.
-        /// </summary>
         public LibraryViewModel(Library library)
         {
+            _library = library;
         }
 
 
 
-        public string Path { get; set; }
-        public string Name { get; set; }
-        public string Layer { get; set; }
-        public string Colour { get; set; }
+        public string Path { get => _library.Path; set => _library.Path = value; }
+        public string Name { get => _library.Name; set => _library.Name = value; }
+        public string Layer { get => _library.Layer; set => _library.Layer = value; }
+        public string Colour { get => _library.Colour; set => _library.Colour = value; }
 
 
         public string Error
         {
-            get;
+            get => _library.Error;
         }
 
         public string this[string propertyName]
         {
             get
             {
-                string error = string.Empty;
+                string error = _library[propertyName];
 
                 return error;
             }

@@ -1,0 +1,36 @@
+// Stand-in for the host (AutoCAD's Autodesk.AutoCAD.Colors), not the host's code.
+namespace Autodesk.AutoCAD.Colors
+{
+    public enum ColorMethod
+    {
+        ByBlock = 193,
+        ByLayer = 192,
+        ByColor = 194,
+        ByAci = 195,
+        ByPen = 196,
+        Foreground = 197,
+        LayerOff = 198,
+        LayerFrozen = 199,
+        None = 200,
+    }
+
+    /// <summary>
+    /// A colour: by index (ACI), by layer or block, or by RGB value.
+    /// </summary>
+    public sealed class Color
+    {
+        public ColorMethod ColorMethod { get; private set; }
+        public short ColorIndex { get; private set; }
+        public System.Drawing.Color ColorValue { get; private set; }
+
+        public static Color FromColorIndex(ColorMethod colorMethod, short colorIndex)
+        {
+            return new Color { ColorMethod = colorMethod, ColorIndex = colorIndex };
+        }
+
+        public static Color FromColor(System.Drawing.Color value)
+        {
+            return new Color { ColorMethod = ColorMethod.ByColor, ColorValue = value };
+        }
+    }
+}
