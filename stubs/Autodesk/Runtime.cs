@@ -4,6 +4,35 @@ using System;
 namespace Autodesk.AutoCAD.Runtime
 {
     /// <summary>
+    /// The host's runtime class of an object type; one per type.
+    /// </summary>
+    public sealed class RXClass
+    {
+        static readonly System.Collections.Generic.Dictionary<Type, RXClass> classes = new System.Collections.Generic.Dictionary<Type, RXClass>();
+
+        RXClass(Type type) { Name = type.Name; }
+        public string Name { get; }
+
+        public static RXClass GetClass(Type type)
+        {
+            lock (classes)
+            {
+                if (!classes.TryGetValue(type, out RXClass cls))
+                    classes[type] = cls = new RXClass(type);
+                return cls;
+            }
+        }
+    }
+
+    /// <summary>
+    /// An error the host raises.
+    /// </summary>
+    public class Exception : System.Exception
+    {
+        public Exception(string message) : base(message) { }
+    }
+
+    /// <summary>
     /// Marks a method that AutoLISP calls by this name.
     /// </summary>
     [AttributeUsage(AttributeTargets.Method)]

@@ -1,4 +1,3 @@
-using FenreLor.Core.DialogService;
 
 namespace FenreLor.Core.BaseVM
 {

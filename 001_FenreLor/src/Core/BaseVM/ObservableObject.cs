@@ -3,6 +3,7 @@ using System;
 using System.ComponentModel;
 using System.Linq.Expressions;
 using System.Windows.Input;
+using WelroNo.UI;
 
 namespace FenreLor.Core.BaseVM
 {

@@ -4,6 +4,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.Civil.DatabaseServices;
 using FenreLor.Core.CivilWrappers.CivilDBAccessUI;
+using FenreLor.CorridorElevation.Model;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,6 +25,14 @@ namespace FenreLor.Core.CivilWrappers
         public CivilDBAccess()
         {
 
+        }
+
+        /// <summary>
+        /// Access to the working drawing.
+        /// </summary>
+        public static CivilDBAccess LoadCurrentCivilDBAccess()
+        {
+            return new CivilDBAccess();
         }
 
         /// <summary>
@@ -378,6 +387,39 @@ namespace FenreLor.Core.CivilWrappers
                 tr.Commit();
             }
             return corridors;
+        }
+
+        /// <summary>
+        /// The drawing's corridors as dialog rows, none ticked.
+        /// </summary>
+        public List<CivilCorridor> GetCorridors()
+        {
+            return GetCorridors(OpenMode.ForRead).Where(c => c != null)
+                .Select(c => new CivilCorridor { Name = c.Name, ObjectId = c.ObjectId }).ToList();
+        }
+
+        /// <summary>
+        /// The corridors' subassemblies as dialog rows, one per name, none ticked.
+        /// </summary>
+        public List<CivilSubAssembly> GetSubassemblies()
+        {
+            return GetSubAssemblies(OpenMode.ForRead).Where(s => s != null).GroupBy(s => s.Name)
+                .Select(g => new CivilSubAssembly { Name = g.Key, ObjectId = g.First().ObjectId }).ToList();
+        }
+
+        /// <summary>
+        /// Every subassembly in the drawing, in a corridor or not.
+        /// </summary>
+        public List<Subassembly> GetSubassemblyDefinitions()
+        {
+            List<Subassembly> subassemblies = new List<Subassembly>();
+            using (var tr = HostApplicationServices.WorkingDatabase.TransactionManager.StartTransaction())
+            {
+                foreach (ObjectId id in Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument.SubassemblyCollection)
+                    subassemblies.Add((Subassembly)tr.GetObject(id, OpenMode.ForRead));
+                tr.Commit();
+            }
+            return subassemblies;
         }
 
         public Entity GetTypedElementByUser<T>(

@@ -14,7 +14,7 @@ namespace FenreLor.CorridorElevation.Model
         private ObjectId _objectId;
 
         public string Name { get => _name; set => _name = value; }
-        public bool IsSelected { get => _isSelected; set => _isSelected = value; }
+        public bool IsSelected { get => _isSelected; set => SetProperty(ref _isSelected, value, nameof(IsSelected)); }
         public ObjectId ObjectId { get => _objectId; set => _objectId = value; }
     }
 }

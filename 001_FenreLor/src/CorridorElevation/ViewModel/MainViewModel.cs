@@ -2,12 +2,11 @@ using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
-using Autodesk.Civil.ApplicationServices;
 using Autodesk.Civil.DatabaseServices;
-using Autodesk.Civil.DatabaseServices.Styles;
 using FenreLor.Core.BaseVM;
 using FenreLor.Core.CivilWrappers;
 using FenreLor.Core.Commands;
+using FenreLor.Core.Helpers;
 using FenreLor.CorridorElevation.Model;
 using FenreLor.CorridorElevation.View;
 using System;
@@ -17,6 +16,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Input;
+using DelegateCommand = WelroNo.UI.RelayCommand;
 
 namespace FenreLor.CorridorElevation.ViewModel
 {
@@ -179,6 +179,9 @@ namespace FenreLor.CorridorElevation.ViewModel
                 }
                 else
                 {
+                    // The previous elevation texts, known by their xdata, go before new ones are written.
+                    if (IsErasePreviousElevations.Value == "True")
+                        CivilDBAccess.DeleteByXData("CivilDB_Draw_Collection_Collect_Order", new List<string>());
                     using (DocumentLock acLckDoc = Core.Helpers.Application.DocumentManager.MdiActiveDocument.LockDocument())
                     using (Transaction tr = Core.Helpers.Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
                     {
