@@ -213,6 +213,7 @@ namespace WelroNo.UI.Model
             this.Status = lib.Status;
             this.Layer = lib.Layer;
             this.Colour = lib.Colour;
+            this.type = lib.type;
             this.IniPath = lib.IniPath;
         }
 
@@ -223,13 +224,7 @@ namespace WelroNo.UI.Model
         public Library(Library lib)
         {
             // Strings are immutable, so this copy shares no changeable state with lib.
-            this.Name = lib.Name;
-            this.AppName = lib.AppName;
-            this.Path = lib.Path;
-            this.Extension = lib.Extension;
-            this.Status = lib.Status;
-            this.Layer = lib.Layer;
-            this.Colour = lib.Colour;
+            CopyFrom(lib);
         }
 
         /// <summary>

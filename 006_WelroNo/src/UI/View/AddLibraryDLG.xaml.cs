@@ -85,7 +85,7 @@ public partial class AddLibraryDLG : Window
     private Library CreateLibraryFromFormFields()
     {
         Library source = isRootLibrary ? LibToEdit : SubLibToEdit;
-        Library lib = source == null ? new Library(tbBrowse.Text) : new Library(source) { type = source.type, IniPath = source.IniPath };
+        Library lib = source == null ? new Library(tbBrowse.Text) : new Library(source);
         lib.Path = tbBrowse.Text;
         lib.Name = tbLibName.Text;
         lib.Layer = tbLayer.Text;
