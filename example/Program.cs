@@ -19,9 +19,11 @@ public static class Program
             return 2;
         }
         Assembly addIn = typeof(GeoCadaster.Commands).Assembly;
-        MethodInfo method = addIn.GetTypes().SelectMany(t => t.GetMethods())
-            .FirstOrDefault(m => m.GetCustomAttributes().Any(a =>
-                (a as LispFunctionAttribute)?.GlobalName == argv[0] || (a as CommandMethodAttribute)?.GlobalName == argv[0]));
+        Type[] types;
+        try { types = addIn.GetTypes(); }
+        catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); } // WPF types don't load under Mono
+        MethodInfo method = types.SelectMany(t => t.GetMethods())
+            .FirstOrDefault(m => IsNamed(m, argv[0]));
         if (method == null)
         {
             Console.Error.WriteLine("no LISP function or command named " + argv[0]);
@@ -32,6 +34,23 @@ public static class Program
         object result = method.Invoke(target, method.GetParameters().Length == 1 ? new object[] { args } : new object[0]);
         Console.WriteLine(Print(result as ResultBuffer));
         return 0;
+    }
+
+    /// <summary>
+    /// Whether the method is the [LispFunction] or [CommandMethod] of that name; a method whose
+    /// attributes can't be read (its signature names a type that doesn't load) is not.
+    /// </summary>
+    static bool IsNamed(MethodInfo m, string name)
+    {
+        try
+        {
+            return m.GetCustomAttributes().Any(a =>
+                (a as LispFunctionAttribute)?.GlobalName == name || (a as CommandMethodAttribute)?.GlobalName == name);
+        }
+        catch (System.IO.FileNotFoundException)
+        {
+            return false;
+        }
     }
 
     /// <summary>
