@@ -60,8 +60,10 @@ public class CorridorElevationTests
 
         List<DBText> texts = Texts();
         Assert.Equal(12, texts.Count);
-        double[] stations = texts.Select(t => t.Position.X - 1000).Distinct().OrderBy(x => x).ToArray();
+        double[] stations = texts.Select(t => t.AlignmentPoint.X - 1000).Distinct().OrderBy(x => x).ToArray();
         Assert.Equal(new[] { 120.0, 150, 190, 200, 250, 260 }, stations);
+        // Each text's centre-top point sits one text height (0.1) above its point at offset -3.5 or 3.5.
+        Assert.Equal(new[] { 1996.6, 2003.6 }, texts.Select(t => System.Math.Round(t.AlignmentPoint.Y, 6)).Distinct().OrderBy(y => y));
         Assert.Equal(new[] { "11.76", "12.30" }, texts.Select(t => t.TextString).Distinct().OrderBy(s => s));
         Assert.All(texts, t =>
         {
@@ -102,5 +104,18 @@ public class CorridorElevationTests
         new CivilDBAccess().DeleteByXData(AppName, new List<string>());
 
         Assert.Equal(new[] { "keep" }, Texts().Select(t => t.TextString));
+    }
+
+    [Fact]
+    public void GetProfileViewsByUser_ReturnsEveryPickedProfileView()
+    {
+        var first = new ProfileView();
+        var second = new ProfileView();
+        ObjectId text = db.Add(new DBText());
+        doc.Editor.Picks.AddRange(new[] { db.Add(first), text, db.Add(second) });
+        Assert.Equal(new[] { first, second }, new CivilDBAccess().GetProfileViewsByUser(OpenMode.ForRead));
+
+        doc.Editor.Picks.Add(text);
+        Assert.Empty(new CivilDBAccess().GetProfileViewsByUser(OpenMode.ForRead));
     }
 }

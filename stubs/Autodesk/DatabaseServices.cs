@@ -304,12 +304,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void SetDatabaseDefaults() { Height = 0.2; Layer = "0"; }
 
         /// <summary>
-        /// Aligned text sits at its alignment point.
+        /// Aligned text sits at its alignment point; top-aligned text has its baseline one text
+        /// height below it.
         /// </summary>
         public void AdjustAlignment(Database db)
         {
             if (HorizontalMode != TextHorizontalMode.TextLeft || VerticalMode != TextVerticalMode.TextBase)
                 Position = AlignmentPoint;
+            if (VerticalMode == TextVerticalMode.TextTop)
+                Position = new Point3d(AlignmentPoint.X, AlignmentPoint.Y - Height, AlignmentPoint.Z);
         }
 
         public void TransformBy(Matrix3d transform)

@@ -169,11 +169,11 @@ namespace FenreLor.Core.CivilWrappers
                                 db.CurrentSpaceId,
                                 OpenMode.ForWrite) as BlockTableRecord;
 
-                    // Every entity is opened for write, not only text, because the type is only
-                    // known after GetObject.
+                    // Every entity is opened for read, because the type is only known after
+                    // GetObject; only a text to delete is opened for write.
                     foreach (ObjectId objId in blockTableRecord)
                     {
-                        DBText text = acTrans.GetObject(objId, OpenMode.ForWrite) as DBText;
+                        DBText text = acTrans.GetObject(objId, OpenMode.ForRead) as DBText;
                         if (text != null)
                         {
                             bool toDelete = false;
@@ -204,15 +204,18 @@ namespace FenreLor.Core.CivilWrappers
                                 }
                             }
                             if (toDelete)
+                            {
+                                text.UpgradeOpen();
                                 text.Erase(true);
+                            }
                         }
                     }
                     acTrans.Commit();
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
-
+                Application.ShowAlertDialog("Error in DeleteByXData: " + ex.Message);
             }
 
         }
@@ -252,8 +255,9 @@ namespace FenreLor.Core.CivilWrappers
             }
         }
         /// <summary>
-        /// Creates a layer with the given color index and frozen state, and makes it current, only
-        /// if no layer has that name. An existing layer is left unchanged and is not made current.
+        /// Creates a layer with the given color index and frozen state, and makes it current unless
+        /// it is frozen, only if no layer has that name. An existing layer is left unchanged and is
+        /// not made current.
         /// </summary>
         public void CreateLayer(string name, int colorNum = 7, bool isFrozen = false)
         {
@@ -288,11 +292,12 @@ namespace FenreLor.Core.CivilWrappers
                         // next step can find it.
                         acTrans.AddNewlyCreatedDBObject(acLyrTblRec, true);
 
-                        // Set the new layer to be active
-                        acCurDb.Clayer = acLyrTbl[sLayerName];
+                        // Set the new layer to be active; a frozen layer cannot be the current one
+                        if (!isFrozen)
+                            acCurDb.Clayer = acLyrTbl[sLayerName];
 
                         //set layer color
-                        acLyrTblRec.Color = Color.FromColorIndex(ColorMethod.ByLayer, (short)colorNum);
+                        acLyrTblRec.Color = Color.FromColorIndex(ColorMethod.ByAci, (short)colorNum);
 
                         //set layer frozen
                         acLyrTblRec.IsFrozen = isFrozen;
@@ -306,15 +311,11 @@ namespace FenreLor.Core.CivilWrappers
 
 
         /// <summary>
-        /// Opens the object in a transaction that is disposed before the caller uses the result.
+        /// Opens the object in the caller's transaction, so it stays open while the caller uses it.
         /// </summary>
         public object GetObjectById(OpenMode mode, ObjectId oId)
         {
-            Document doc = Application.DocumentManager.MdiActiveDocument;
-            using (var tr = doc.Database.TransactionManager.StartTransaction())
-            {
-                return tr.GetObject(oId, mode);
-            }
+            return oId.GetObject(mode);
         }
 
         /// <summary>
@@ -450,7 +451,7 @@ namespace FenreLor.Core.CivilWrappers
                 .TransactionManager
                 .StartTransaction())
             {
-                ProfileView nativeProfileView = null;
+                List<ProfileView> nativeProfileViews = new List<ProfileView>();
 
                 // Go through all the selected objects
                 foreach (ObjectId id in resultList)
@@ -462,16 +463,15 @@ namespace FenreLor.Core.CivilWrappers
                     {
                         // The class must match ProfileView exactly, so derived classes are not
                         // picked.
-                        nativeProfileView =
-                            (ProfileView)trans.GetObject(id, mode);
+                        nativeProfileViews.Add(
+                            (ProfileView)trans.GetObject(id, mode));
                     }
                 }
                 // Commit the changes
                 trans.Commit();
 
-                // The list always has one element: the last selected profile view, or null if the
-                // selection held none.
-                return new List<ProfileView> { nativeProfileView };
+                // Every selected profile view, in selection order; empty if the selection held none.
+                return nativeProfileViews;
             }
 
         }

@@ -345,12 +345,12 @@ namespace FenreLor.CorridorElevation.ViewModel
             }
         }
         /// <summary>
-        /// For a negative start station, % gives a negative remainder, which changes the step
-        /// computed below.
+        /// The remainder is kept between 0 and the frequency, so a negative start station also
+        /// steps to its next multiple.
         /// </summary>
         private double CalculateFreqReminder(double station, double freqency)
         {
-            return (station % freqency);
+            return ((station % freqency) + freqency) % freqency;
         }
         private void PrintStationsList(BaselineRegion oBaselineRegion)
         {
@@ -471,7 +471,7 @@ namespace FenreLor.CorridorElevation.ViewModel
                 {
                     // The text is placed at the origin and then moved, so its alignment point ends
                     // up at (dx, dy) with Z 0.
-                    dBText.TransformBy(Matrix3d.Displacement(dBText.Position.GetVectorTo(new Point3d(dx, dy, 0))));
+                    dBText.TransformBy(Matrix3d.Displacement(dBText.AlignmentPoint.GetVectorTo(new Point3d(dx, dy, 0))));
                 }
                 acTrans.Commit();
             }
