@@ -106,6 +106,8 @@ public class WelroNoTests : IDisposable
         Assert.Null(vm.Error);
 
         vm.Path = "C:\\blocks";
+        Assert.Null(vm["Path"]);
+        vm.Path = "C:\\blocks:old";
         Assert.Equal("Invalid character(s) found path address", vm["Path"]);
         vm.Colour = "#GG";
         Assert.NotNull(vm["Colour"]);

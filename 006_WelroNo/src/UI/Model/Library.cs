@@ -374,8 +374,7 @@ namespace WelroNo.UI.Model
             if (IsStringMissing(this.Path))
                 return "Path cannot be empty";
 
-            // Backslash and slash are allowed; a colon is not, so a drive-letter path such as
-            // "C:\\x" fails this check.
+            // Backslash and slash are allowed; a colon only after a drive letter, as in "C:\\x".
             bool isvalidPathAddress = IsValidPathAddress(this.Path);
             if (!isvalidPathAddress)
                 return "Invalid character(s) found path address";
@@ -444,7 +443,7 @@ namespace WelroNo.UI.Model
         static bool IsValidPathAddress(string value)
         {
             char[] arr = new char[] { '<', '>', '|', '?', '*', ':', '&', '=', ';' };
-            return !IsStringContainsCharArr(value, arr);
+            return !IsStringContainsCharArr(value.Length > 1 && char.IsLetter(value[0]) && value[1] == ':' ? value.Substring(2) : value, arr);
         }
 
         /// <summary>

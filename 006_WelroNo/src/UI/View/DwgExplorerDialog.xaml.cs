@@ -269,9 +269,8 @@ namespace WelroNo.UI.View
                 }
                 else
                 {
-                    // For untagged nodes the ini path comes from the current drawing item rather
-                    // than the node, and it throws if no item has been chosen yet.
-                    libPath = this.curItemGlobal.DirPath + "\\ElritiaSubLib.ini";
+                    // For untagged nodes the ini path comes from the selected library's folder.
+                    libPath = ((Library)selLib.DataContext).DirPath + "\\ElritiaSubLib.ini";
                 }
             }
             else
@@ -563,6 +562,13 @@ namespace WelroNo.UI.View
 
         private void UpdateListByFilter()
         {
+            // A changed filter may match blocks that the earlier one hid, so a filtered list is
+            // first rebuilt from the cache.
+            if (isActiveFilter)
+            {
+                FilterBlockList(tbFilter.Text.ToLower());
+                isActiveFilter = tbFilter.Text != "";
+            }
             int itemsVisible = 0;
             foreach (var item in lstw.Items)
             {
@@ -580,8 +586,8 @@ namespace WelroNo.UI.View
                 }
             }
 
-            // An empty filter with an empty list means an earlier filter matched nothing, so the
-            // list is rebuilt from the selected folder.
+            // An empty filter with an empty list means the cache held nothing, so the list is
+            // rebuilt from the selected folder.
             if (string.IsNullOrEmpty(tbFilter.Text) && itemsVisible == 0)
             {
                 FillListViewBySelectedTreeNode();
