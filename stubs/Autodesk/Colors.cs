@@ -3,19 +3,13 @@ namespace Autodesk.AutoCAD.Colors
 {
     public enum ColorMethod
     {
-        ByBlock = 193,
         ByLayer = 192,
         ByColor = 194,
         ByAci = 195,
-        ByPen = 196,
-        Foreground = 197,
-        LayerOff = 198,
-        LayerFrozen = 199,
-        None = 200,
     }
 
     /// <summary>
-    /// A colour: by index (ACI), by layer or block, or by RGB value.
+    /// A colour: by index (ACI), by layer, or by RGB value.
     /// </summary>
     public sealed class Color
     {

@@ -57,9 +57,7 @@ namespace Autodesk.AutoCAD.Runtime
     /// </summary>
     public enum LispDataType
     {
-        None = 5000,
         Double = 5001,
-        Int16 = 5003,
         Text = 5005,
         Int32 = 5010,
         ListBegin = 5016,
