@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Runtime;
 using GeoCadaster;
 using Xunit;
 
@@ -20,8 +21,8 @@ public class GeoCadasterTests
 
     static object[] Run(int calcOption, string parcels)
     {
-        ResultBuffer output = new Commands().hwList(Program.Read(string.Format(Survey, calcOption, parcels)));
-        return output.AsArray().Where(t => t.TypeCode != 5016 && t.TypeCode != 5017).Select(t => t.Value).ToArray();
+        ResultBuffer output = new Commands().CalculateLists(Program.Read(string.Format(Survey, calcOption, parcels)));
+        return output.AsArray().Where(t => t.TypeCode != (int)LispDataType.ListBegin && t.TypeCode != (int)LispDataType.ListEnd).Select(t => t.Value).ToArray();
     }
 
     [Fact]
@@ -51,7 +52,7 @@ public class GeoCadasterTests
         Assert.True(Math.Abs((double)joined[3] - 1080) > 1e-3);
     }
 
-    class Edge : MartrixCacl
+    class Edge : MatrixCalc
     {
         public double[] Derivatives(double xa, double xb, double ya, double yb, double r) => new[]
         {
@@ -72,6 +73,6 @@ public class GeoCadasterTests
     [Fact]
     public void FirstItemThatIsNotAnInt_IsRefused()
     {
-        Assert.Throws<InvalidCastException>(() => new Commands().hwList(new ResultBuffer(new TypedValue(5001, 100.0))));
+        Assert.Throws<InvalidCastException>(() => new Commands().CalculateLists(new ResultBuffer(new TypedValue((int)LispDataType.Double, 100.0))));
     }
 }

@@ -20,7 +20,7 @@ namespace GeoCadaster
         /// progress dialog, and its output list goes back to the script.
         /// </summary>
         [LispFunction("GeoCadasterCalculateLists")]
-        public ResultBuffer hwList(ResultBuffer args)
+        public ResultBuffer CalculateLists(ResultBuffer args)
         {
             ProgressBarAdjustment pBar = new ProgressBarAdjustment(args);
             Autodesk.AutoCAD.ApplicationServices.Application.ShowModalDialog(pBar);

@@ -77,7 +77,7 @@ namespace GeoCadaster
             this.Text = "אנא המתן";
             this.Activated += new System.EventHandler(this.ProgressBarAdjustment_Activated);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ProgressBarAdjustment_FormClosed);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.ProgressBarAdjustment_Load);
             this.Shown += new System.EventHandler(this.ProgressBarAdjustment_Shown);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -24,8 +24,7 @@ namespace GeoCadaster
             argsIn = args;
             // The boxed value must be exactly an int; a short or double in the first slot makes
             // this unboxing cast throw.
-            int maxProgress = (int)args.AsArray()[0].Value;
-            ProgressBarMaximum = maxProgress;
+            ProgressBarMaximum = (int)args.AsArray()[0].Value;
             ProgressBarValue = 0;
             // The worker is created here and started when the dialog is shown.
             WorkingThread = new Thread(Run);
@@ -37,10 +36,9 @@ namespace GeoCadaster
         public void Run()
         {
             argsOut = new ResultBuffer();
-            MartrixCacl mx = new MartrixCacl();
             // argsOut is replaced here, so the empty buffer created above is what callers see only
             // while the calculation is still running.
-            argsOut = mx.MartrixCaclMain(argsIn, this);
+            argsOut = new MatrixCalc().MatrixCalcMain(argsIn, this);
             // Close is marshalled from the worker thread to the UI thread.
             Invoke(new Action(Close));
         }
@@ -104,7 +102,7 @@ namespace GeoCadaster
             }
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void ProgressBarAdjustment_Load(object sender, EventArgs e)
         {
         }
         private void ProgressBarAdjustment_Activated(object sender, EventArgs e)

@@ -19,7 +19,7 @@ namespace GeoCadaster
         Int16 points_Count;
 
         /// <summary>
-        /// Radius belongs to the boundary edge at this point; the MartrixCacl area derivatives take
+        /// Radius belongs to the boundary edge at this point; the MatrixCalc area derivatives take
         /// R alongside two point coordinates.
         /// </summary>
         private struct structLb_PARCEL_POINT

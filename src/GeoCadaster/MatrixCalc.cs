@@ -11,7 +11,7 @@ namespace GeoCadaster
     /// Builds and solves the least-squares adjustment from the script's measurements and reports
     /// progress through the supplied dialog.
     /// </summary>
-    public class MartrixCacl
+    public class MatrixCalc
     {
 
         /// <summary>
@@ -142,7 +142,7 @@ namespace GeoCadaster
         /// Runs on the progress dialog's worker thread; any progress updates must go through its
         /// thread-marshalling setters.
         /// </summary>
-        public ResultBuffer MartrixCaclMain(ResultBuffer args, ProgressBarAdjustment pBar)
+        public ResultBuffer MatrixCalcMain(ResultBuffer args, ProgressBarAdjustment pBar)
         {
             ReadLispParameters(args);
             CreateX_arrange();
