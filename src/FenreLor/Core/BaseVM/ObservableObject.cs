@@ -86,8 +86,7 @@ namespace FenreLor.Core.BaseVM
             {
                 // The command is created lazily, once per instance, and then reused.
                 if (_closeCommand is null)
-                    _closeCommand = new RelayCommand(
-                        new Action<object>(this.OnCloseCommandExecute));
+                    _closeCommand = new RelayCommand(this.OnCloseCommandExecute);
 
                 return _closeCommand;
             }

@@ -142,7 +142,7 @@ namespace FenreLor.Core.CivilWrappers
             string results = "";
             for (int i = 0; i < args.Count; i++)
             {
-                results = results + args[i].ToString() + "\t";
+                results = results + args[i] + "\t";
             }
             return results;
         }
@@ -194,9 +194,9 @@ namespace FenreLor.Core.CivilWrappers
                                         if (typedValue.Value.ToString() == arg)
                                             toDelete = true;
                                     }
-                                    // 1001 is the DXF code of the registered application name that
-                                    // starts each extended-data group.
-                                    if (typedValue.TypeCode == 1001)
+                                    // ExtendedDataRegAppName is the DXF code of the registered application
+                                    // name that starts each extended-data group.
+                                    if (typedValue.TypeCode == (int)DxfCode.ExtendedDataRegAppName)
                                     {
                                         if (typedValue.Value.ToString() == appName)
                                             toDelete = true;
@@ -271,17 +271,15 @@ namespace FenreLor.Core.CivilWrappers
                 acLyrTbl = acTrans.GetObject(acCurDb.LayerTableId,
                                              OpenMode.ForRead) as LayerTable;
 
-                string sLayerName = name;
-
                 // Check to see if the Layer exists
-                if (acLyrTbl.Has(sLayerName) == false)
+                if (acLyrTbl.Has(name) == false)
                 {
                     // The using block disposes the managed wrapper. The record itself is already
                     // owned by the table and the transaction once it has been added.
                     using (LayerTableRecord acLyrTblRec = new LayerTableRecord())
                     {
                         // Assign the layer a name
-                        acLyrTblRec.Name = sLayerName;
+                        acLyrTblRec.Name = name;
 
                         // Upgrade the Layer table for write
                         acLyrTbl.UpgradeOpen();
@@ -294,7 +292,7 @@ namespace FenreLor.Core.CivilWrappers
 
                         // Set the new layer to be active; a frozen layer cannot be the current one
                         if (!isFrozen)
-                            acCurDb.Clayer = acLyrTbl[sLayerName];
+                            acCurDb.Clayer = acLyrTbl[name];
 
                         //set layer color
                         acLyrTblRec.Color = Color.FromColorIndex(ColorMethod.ByAci, (short)colorNum);
@@ -480,10 +478,10 @@ namespace FenreLor.Core.CivilWrappers
         /// коридора (или нескольких коридоров)
         /// </summary>
         public List<Subassembly>
-            GetSubAssemblies(List<ObjectId> cooridorsIds, OpenMode mode)
+            GetSubAssemblies(List<ObjectId> corridorsIds, OpenMode mode)
         {
             // Gathers the subassemblies of every baseline of the corridors whose ids are in
-            // cooridorsIds. Ids that are not in the drawing's corridor dictionary are ignored.
+            // corridorsIds. Ids that are not in the drawing's corridor dictionary are ignored.
             List<Subassembly>
                 subAssemblyList = new List<Subassembly>();
 
@@ -509,7 +507,7 @@ namespace FenreLor.Core.CivilWrappers
 
                     // List.Contains is a linear search, so the cost grows with corridors ×
                     // requested ids.
-                    if (cooridorsIds.Contains(corrId))
+                    if (corridorsIds.Contains(corrId))
                     {
                         Corridor corridor = HostApplicationServices
                             .WorkingDatabase
@@ -626,7 +624,7 @@ namespace FenreLor.Core.CivilWrappers
         // ADD NEW REGAPP
 
 
-        public void WriteRegApp(string p)
+        public void WriteRegApp(string appName)
         {
             // Получаем текущую базу чертежа
 
@@ -640,7 +638,7 @@ namespace FenreLor.Core.CivilWrappers
 
                 // Same registration step as in CreateXData, but with no alert and no extended data
                 // built.
-                if (!acRegAppTbl.Has(p))
+                if (!acRegAppTbl.Has(appName))
                 {
                     // Поскольку мы читаем таблицу, а добавлять будем запись, то
                     // следует обновить ее до записи
@@ -648,7 +646,7 @@ namespace FenreLor.Core.CivilWrappers
 
                     // Создаем новую запись в таблице
                     RegAppTableRecord acRegAppTblRec = new RegAppTableRecord();
-                    acRegAppTblRec.Name = p;
+                    acRegAppTblRec.Name = appName;
                     acRegAppTbl.Add(acRegAppTblRec);
 
                     // И добавляем ее в транзакцию

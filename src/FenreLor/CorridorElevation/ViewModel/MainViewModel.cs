@@ -160,14 +160,14 @@ namespace FenreLor.CorridorElevation.ViewModel
             {
                 // First() throws when the name is missing, so these strings must match
                 // SetTextPlacmentTypes exactly.
-                CorridorSectionType xx = CorridorSectionTypesList.Where(a => a.Name == "On Corridor Section Only (Z, Station, Offset).").First();
-                if (xx.IsSelected == true)
+                CorridorSectionType sectionOnly = CorridorSectionTypesList.Where(a => a.Name == "On Corridor Section Only (Z, Station, Offset).").First();
+                if (sectionOnly.IsSelected == true)
                 {
                     createSections = true;
                 }
                 // The "both" mode implies section labels as well, so it sets both flags.
-                CorridorSectionType yy = CorridorSectionTypesList.Where(a => a.Name == "On Both, Corridor Section and Alignment Stations.").First();
-                if (yy.IsSelected == true)
+                CorridorSectionType sectionAndStations = CorridorSectionTypesList.Where(a => a.Name == "On Both, Corridor Section and Alignment Stations.").First();
+                if (sectionAndStations.IsSelected == true)
                 {
                     createSections = true;
                     createAlignmentStations = true;
@@ -189,7 +189,7 @@ namespace FenreLor.CorridorElevation.ViewModel
                         {
                             // Every text gets this xdata. The app name is registered in AddText
                             // before the xdata is assigned.
-                            ResultBuffer resultBufferXData = new ResultBuffer(new TypedValue(1001, "CivilDB_Draw_Collection_Collect_Order"), new TypedValue(1000, "6_451_730_0_0"));
+                            ResultBuffer resultBufferXData = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "CivilDB_Draw_Collection_Collect_Order"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, "6_451_730_0_0"));
                             foreach (CivilCorridor itemCorridor in CorridorList)
                             {
                                 if (itemCorridor.IsSelected)
@@ -325,8 +325,7 @@ namespace FenreLor.CorridorElevation.ViewModel
                             // The default shift is the text height times the sine of the text
                             // angle. For example, at an angle of pi/2 and height 0.1, the text
                             // moves up 0.1.
-                            double a = Math.Sin(textAngle) * TextHeight;
-                            newY = y + a;
+                            newY = y + Math.Sin(textAngle) * TextHeight;
                         }
                         AddText(x, newY, offsetPointsList[offsetPointsList.Count - 1], textAngle, resultBufferXData);
                     }
@@ -447,13 +446,12 @@ namespace FenreLor.CorridorElevation.ViewModel
                     regAppTable.Add(regAppTableRecord);
                     acTrans.AddNewlyCreatedDBObject(regAppTableRecord, true);
                 }
-                // The label is always shown with two decimals, for example 12.3 becomes "12.30".
-                string str = Math.Round(ofsetPoint_Z.Z, 2).ToString("F2");
 
 
                 DBText dBText = new DBText();
                 dBText.SetDatabaseDefaults();
-                dBText.TextString = str;
+                // The label is always shown with two decimals, for example 12.3 becomes "12.30".
+                dBText.TextString = Math.Round(ofsetPoint_Z.Z, 2).ToString("F2");
                 dBText.Position = new Point3d(0, 0, 0);
                 dBText.Height = this.TextHeight;
                 // Centre-top alignment hangs the text below its insertion point; AdjustAlignment
@@ -479,8 +477,7 @@ namespace FenreLor.CorridorElevation.ViewModel
         private void DialogOk()
         {
             // The run goes ahead on anything but Cancel.
-            var dialogresult = Message($"The Command 'Corridor to Elevation' is about to erase all previous elevations created on {CurrentLayer} layer.\nWould you like to continue the command?");
-            if (dialogresult == DialogResult.Cancel)
+            if (Message($"The Command 'Corridor to Elevation' is about to erase all previous elevations created on {CurrentLayer} layer.\nWould you like to continue the command?") == DialogResult.Cancel)
             {
             }
             else
@@ -491,12 +488,11 @@ namespace FenreLor.CorridorElevation.ViewModel
         private void DialogClose()
         {
             // The ^C sequences cancel any running AutoCAD command.
-            CommandSetter cd = new CommandSetter("Cleanup ^C^C^C");
-            cd.SendCommand();
+            new CommandSetter("Cleanup ^C^C^C").SendCommand();
         }
         private Dictionary<string, string> GetObjectProperties(object obj)
         {
-            IDictionary<string, string> properties = new Dictionary<string, string>();
+            Dictionary<string, string> properties = new Dictionary<string, string>();
             foreach (PropertyInfo propertyInfo in obj.GetType().GetProperties())
             {
                 try
@@ -509,7 +505,7 @@ namespace FenreLor.CorridorElevation.ViewModel
 
                 }
             }
-            return (Dictionary<string, string>)properties;
+            return properties;
         }
         private string GetObjectPropertiesPlot(Dictionary<string, string> dic)
         {
@@ -542,11 +538,8 @@ namespace FenreLor.CorridorElevation.ViewModel
         private void SetTextPlacmentTypes()
         {
             CorridorSectionTypesList = new ObservableCollection<CorridorSectionType>();
-            CorridorSectionType corridorSectionType;
-            corridorSectionType = new CorridorSectionType("On Corridor Section Only (Z, Station, Offset).", true);
-            CorridorSectionTypesList.Add(corridorSectionType);
-            corridorSectionType = new CorridorSectionType("On Both, Corridor Section and Alignment Stations.", false);
-            CorridorSectionTypesList.Add(corridorSectionType);
+            CorridorSectionTypesList.Add(new CorridorSectionType("On Corridor Section Only (Z, Station, Offset).", true));
+            CorridorSectionTypesList.Add(new CorridorSectionType("On Both, Corridor Section and Alignment Stations.", false));
         }
         private void GetAllLayers()
         {
@@ -718,21 +711,21 @@ namespace FenreLor.CorridorElevation.ViewModel
         /// <summary>
         /// Toggled state shown by CorridorSelectionChenged.
         /// </summary>
-        Property l = new Property("Temp", "Temp");
+        Property toggle = new Property("Temp", "Temp");
         /// <summary>
         /// Each call flips the flag between "True" and "False" and shows it in a modal window.
         /// </summary>
         private void CorridorSelectionChenged()
         {
-            if (l.Value == "True")
+            if (toggle.Value == "True")
             {
-                l.Value = "False";
+                toggle.Value = "False";
             }
             else
             {
-                l.Value = "True";
+                toggle.Value = "True";
             }
-            var viewModel = new MessageViewModel(l.PropertyToString());
+            var viewModel = new MessageViewModel(toggle.PropertyToString());
             var window = new MessageView1()
             {
                 DataContext = viewModel

@@ -6,7 +6,7 @@ namespace FenreLor.Calculation.ViewModel
     /// <summary>
     /// View model for the retaining-wall calculation window.
     /// </summary>
-    public class SupprortWallViewModel : BaseViewModel
+    public class SupportWallViewModel : BaseViewModel
     {
 
 
