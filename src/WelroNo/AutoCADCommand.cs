@@ -1,6 +1,4 @@
 namespace WelroNo;
-#pragma warning disable
-using System.Runtime.CompilerServices;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
@@ -15,7 +13,6 @@ public class AutoCADCommand
 {
     ///<summary>конструктор</summary>
 
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public AutoCADCommand() { }
 
     ///<summary>открывает палитру библиотек</summary>

@@ -1,7 +1,6 @@
 namespace WelroNo.UI;
 
 using System;
-using System.Runtime.CompilerServices;
 using System.Windows.Input;
 
 /// <summary>
@@ -15,10 +14,8 @@ public class RelayCommand : ICommand
     /// </summary>
     private readonly Predicate<object>? _canExecute;
 
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public RelayCommand(Action<object> execute) : this(execute, null) { }
 
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public RelayCommand(Action<object> execute, Predicate<object>? canExecute)
     {
         _execute = execute;
@@ -26,14 +23,12 @@ public class RelayCommand : ICommand
     }
 
     [global::System.Diagnostics.DebuggerStepThrough]
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public bool CanExecute(object parameter) { return _canExecute == null || _canExecute(parameter); }
     /// <summary>
     /// Lets WPF re-query CanExecute when its command manager asks bound controls to refresh their
     /// state.
     /// </summary>
-    public event EventHandler? CanExecuteChanged {[global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]add { CommandManager.RequerySuggested += value; } [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]remove { CommandManager.RequerySuggested -= value; } }
+    public event EventHandler? CanExecuteChanged { add { CommandManager.RequerySuggested += value; } remove { CommandManager.RequerySuggested -= value; } }
 
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public void Execute(object parameter) { _execute(parameter); }
 }

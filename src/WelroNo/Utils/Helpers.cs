@@ -1,5 +1,4 @@
 namespace WelroNo.Utils;
-#pragma warning disable
 using System.Collections.Generic;
 using System.IO;
 
@@ -7,7 +6,6 @@ using System.Drawing;
 using Image = System.Drawing.Image;
 using Bitmap = System.Drawing.Bitmap;
 using System.Drawing.Imaging;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 using System.Windows.Media.Imaging;
@@ -23,7 +21,6 @@ public static class BitmapExtensions
     /// Returns a WPF ImageSource for the given GDI+ bitmap so resource icons can be shown in WPF
     /// controls.
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public static global::System.Windows.Media.ImageSource ToImageSource(this global::System.Drawing.Bitmap bitmap)
     {
         nint hBitmap = bitmap.GetHbitmap();
@@ -47,7 +44,6 @@ public static class ColorUtils
     /// Turns a stored colour string into an AutoCAD ColorMethod, the form kept in the colour field
     /// of a library definition.
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public static global::Autodesk.AutoCAD.Colors.ColorMethod ConvertStringToColorMethod(string str)
     {
         // Empty: the layer's colour; a method's name or a colour index as they are; else an RGB colour.
@@ -63,7 +59,6 @@ public static class ColorUtils
     /// Opens a colour picker seeded with the given colour string and returns the result as an array
     /// of strings rather than a single colour.
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public static string[] ShowColorDialog(string str)
     {
         var dialog = new global::Autodesk.AutoCAD.Windows.ColorDialog();
@@ -116,7 +111,6 @@ public static class Helper
     /// <summary>
     /// /Перезапись INI (подготовленная стринга, путь к файлу)
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public static void ReWriteINI(string pathToINI, string content)
     {
         File.WriteAllText(pathToINI, content);
@@ -128,7 +122,6 @@ public static class Helper
     /// <param name="path">путь к файлу</param>
     /// <param name="type">0-уровень, 1-сабфайл, 2-наборы папок</param>
     /// <returns>списка объектов библиотек</returns>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public static List<WelroNo.UI.Model.Library> ReadINI(string path, int type)
     {
         // A list not written yet holds no library.
@@ -140,7 +133,6 @@ public static class Helper
     /// <summary>
     /// строит длинную стрку типа: 1.2 mb and 35 items, в которой есть размер и количество файлов
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public static string BuildTreeNodeBlockCounter(DirectoryInfo dirName, string[] filesOfType)
     {
         long bytes = 0;
@@ -157,7 +149,6 @@ public static class Helper
     /// </summary>
     /// <param name="content">путь к файлу либо его непосредственное содержимое</param>
     /// <param name="type">0 - основной файл, 1 - сабфайл со всеми библиотеками (path это полный путь с именем файла)</param>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private static List<WelroNo.UI.Model.Library> ParseMainINI(string content, int type, string optionalPath = "default string")
     {
         if (File.Exists(content))
@@ -200,7 +191,6 @@ public static class Helper
     /// <param name="str">дано</param>
     /// <param name="pattern">такоеТо</param>
     /// <returns>строчка без тѣх строк, котѡрыѧ предыдущими</returns>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private static string CleanString(string str, string pattern)
     {
         return str.Replace(pattern, "").Trim();
@@ -212,7 +202,6 @@ public static class Helper
     /// <param name="path">Путь</param>
     /// <param name="filesOfType">Массив расширений, которые надо посчитать без точки.</param>
     /// <returns>Общее количество файлов.</returns>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public static int CountFilesInDirectory(string path, string[] filesOfType)
     {
         int count = 0;
@@ -246,13 +235,11 @@ public static class Helper
     /// <summary>
     /// Returns the thumbnail image stored in the drawing file at the given path.
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public static Image GetDWGthumbnail2(string filePath) { return GetDWGthumbnail(filePath); }
 
     /// <summary>
     /// Returns the thumbnail image stored in the drawing file at the given path.
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public static Image GetDWGthumbnail(string filePath)
     {
         using (var reader = new BinaryReader(File.OpenRead(filePath)))
@@ -305,19 +292,16 @@ public static class Helper
     /// <summary>
     /// Returns a preview bitmap for the named drawing file.
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     internal static Bitmap GetDWGpreview(string fileName) { return (Bitmap)GetDWGthumbnail(fileName); }
     /// <summary>
     /// Returns a bitmap for the named file.
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     internal static Bitmap GetBitmap(string fileName) { return (Bitmap)GetDWGthumbnail(fileName); }
 
     /// <summary>
     /// Converts a GDI+ bitmap into a WPF BitmapSource so that Windows Forms images can be used in
     /// WPF views.
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public static BitmapSource ToWpfBitmap(this Bitmap bitmap)
     {
         var stream = new MemoryStream();
@@ -335,7 +319,6 @@ public static class Helper
     /// <summary>
     /// Converts a WPF BitmapSource back into a GDI+ bitmap, the reverse of ToWpfBitmap.
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public static Bitmap ToWinFormsBitmap(this BitmapSource bitmapsource)
     {
         var stream = new MemoryStream();
@@ -348,7 +331,6 @@ public static class Helper
     /// <summary>
     /// Removes the given library's entry from the INI file and returns whether it was removed.
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public static bool RemoveLibraryFromINI(WelroNo.UI.Model.Library lib, string pathToINI)
     {
         List<WelroNo.UI.Model.Library> libraries = ReadINI(pathToINI, 0);
@@ -360,7 +342,6 @@ public static class Helper
     /// <summary>
     /// Adds the given library as a new entry at the end of the INI file.
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public static void AppendLibraryToINI(WelroNo.UI.Model.Library lib, string pathToINI)
     {
         File.AppendAllText(pathToINI, ToINISection(lib));
@@ -384,7 +365,6 @@ public static class Helper
     /// Returns the location of the plugin assembly, used as a base for finding files that ship with
     /// it.
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public static string GetAssemblyLocation()
     {
         return global::System.IO.Path.GetDirectoryName(typeof(Helper).Assembly.Location);

@@ -273,8 +273,7 @@ namespace WelroNo.UI.Model
         /// </summary>
         public bool IsDirectoryExist()
         {
-            string pathstr = this.Path;
-            return Directory.Exists(pathstr);
+            return Directory.Exists(this.Path);
         }
 
         /// <summary>
@@ -375,8 +374,7 @@ namespace WelroNo.UI.Model
                 return "Path cannot be empty";
 
             // Backslash and slash are allowed; a colon only after a drive letter, as in "C:\\x".
-            bool isvalidPathAddress = IsValidPathAddress(this.Path);
-            if (!isvalidPathAddress)
+            if (!IsValidPathAddress(this.Path))
                 return "Invalid character(s) found path address";
 
             return null;
@@ -400,8 +398,7 @@ namespace WelroNo.UI.Model
         {
             // Unlike Path and Name, a blank layer is reported as an invalid character, not as
             // empty.
-            bool isLayerValid = IsValidLayerName(this.Layer);
-            if (!isLayerValid)
+            if (!IsValidLayerName(this.Layer))
                 return "Invalid character in Layer";
 
             return null;
@@ -416,7 +413,7 @@ namespace WelroNo.UI.Model
             {
                 // Only the parse matters; the colour value is dropped. The parser's own exception
                 // text becomes the shown error.
-                Color col = ColorTranslator.FromHtml(this.Colour);
+                ColorTranslator.FromHtml(this.Colour);
             }
             catch(Exception e)
             {

@@ -1,7 +1,5 @@
 namespace WelroNo.UI.View;
-#pragma warning disable
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -34,7 +32,6 @@ public partial class AddLibraryDLG : Window
     /// <summary>
     /// The mode chooses whether fields start empty or are filled from the library being edited.
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     public AddLibraryDLG(DwgExplorerDialog parent, WelroNo.Utils.Helper.CreateOrEditLib mode)
     {
         InitializeComponent();
@@ -48,7 +45,6 @@ public partial class AddLibraryDLG : Window
     }
 
 
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private void MyInitEditExistingLibrary()
     {
         Library lib = (Library)((TreeViewItem)_parent.treeview_Folders.SelectedItem).DataContext;
@@ -63,10 +59,8 @@ public partial class AddLibraryDLG : Window
     }
 
 
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private void MyInitCreateNewLibrary() { CleanAllFields(); }
 
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private void CleanAllFields()
     {
         tbBrowse.Text = "";
@@ -81,7 +75,6 @@ public partial class AddLibraryDLG : Window
     /// <summary>
     /// Builds a Library from the current text in the dialog's fields.
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private Library CreateLibraryFromFormFields()
     {
         Library source = isRootLibrary ? LibToEdit : SubLibToEdit;
@@ -95,7 +88,6 @@ public partial class AddLibraryDLG : Window
     #endregion
 
     #region button Clicks
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private void btnCancel_Click(object sender, RoutedEventArgs e)
     {
         RaiseEvent(new RoutedEventArgs(CancelButtonClickEvent));
@@ -105,7 +97,6 @@ public partial class AddLibraryDLG : Window
     /// <summary>
     /// Runs validation and closes the dialog only when no error messages come back.
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private void btnOK_Click(object sender, RoutedEventArgs e)
     {
         List<string> errors = ValidateInput();
@@ -129,7 +120,6 @@ public partial class AddLibraryDLG : Window
     /// <summary>
     /// Opens a folder picker and puts the chosen path into the path field.
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private void Browse_Click(object sender, RoutedEventArgs e)
     {
         using (var dialog = new FolderBrowserDialog { SelectedPath = tbBrowse.Text })
@@ -141,13 +131,11 @@ public partial class AddLibraryDLG : Window
     #endregion
 
     #region validation
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private static bool IsStringMissing(string value) { return value == null || value.Trim() == string.Empty; }
 
     /// <summary>
     /// Checks that the path text refers to a folder that exists.
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private static bool IsValidPathAddress(string value) { return System.IO.Directory.Exists(value); }
 
     /// <summary>
@@ -157,25 +145,22 @@ public partial class AddLibraryDLG : Window
         nameof(CancelButtonClick), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(AddLibraryDLG));
     // Provide CLR accessors for the event
     public event RoutedEventHandler? CancelButtonClick
-    {[global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]add { AddHandler(CancelButtonClickEvent, value); }[global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]remove { RemoveHandler(CancelButtonClickEvent, value); }}
+    { add { AddHandler(CancelButtonClickEvent, value); } remove { RemoveHandler(CancelButtonClickEvent, value); } }
 
     /// <summary>
     /// Checks the layer text for characters that AutoCAD does not allow in layer names.
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private static bool IsValidLayerName(string value)
     {
         return !IsStringContainsCharArr(value, new[] { '<', '>', '/', '\\', '"', ':', ';', '?', '*', '|', ',', '=', '`' });
     }
 
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private static bool IsStringContainsCharArr(string str, char[] arr) { return str.IndexOfAny(arr) >= 0; }
 
     /// <summary>
     /// Returns a list of messages for every field that fails its check; an empty list means the
     /// input can be saved.
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private List<string> ValidateInput()
     {
         var errors = new List<string>();
@@ -194,13 +179,10 @@ public partial class AddLibraryDLG : Window
     #endregion
 
     #region checkbox
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private void chStatus_Checked(object sender, RoutedEventArgs e) { }
 
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private void chStatus_Unchecked(object sender, RoutedEventArgs e) { }
 
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private void chStatus_Click(object sender, RoutedEventArgs e) { }
     #endregion
 #region ЦВЕТОВЫЕ СХЕМЫ - хеш колор, ColorMethod и колор для Rectangle
@@ -209,7 +191,6 @@ public partial class AddLibraryDLG : Window
 /// </summary>
 /// <param name="rgb"></param>
 /// <returns></returns>
-[global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private System.Windows.Media.Color RGB2Color(string rgb)
     {
         if (rgb.Contains(","))
@@ -224,7 +205,6 @@ public partial class AddLibraryDLG : Window
     /// <summary>
     /// вызывается по кнопке, формирует цвет для фигуры в диалоге, а также очищает лейбл от #FF и оставляет только RGB
     /// </summary>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private void btn_ChooseColor_Click(object sender, RoutedEventArgs e)
     {
         string[] color = WelroNo.Utils.ColorUtils.ShowColorDialog(tbColour.Text);
@@ -239,7 +219,6 @@ public partial class AddLibraryDLG : Window
     /// который тоже нужно ставить в rectangle по основному цвету заливки, а метод, код и цифры цвета по умолчанию засовывать в поля формы
     /// </summary>
     /// <param name="str"></param>
-    [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
     private void changeDlgColorField(string str)
     {
         str = str ?? "";

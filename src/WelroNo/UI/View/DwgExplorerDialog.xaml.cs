@@ -29,7 +29,7 @@ namespace WelroNo.UI.View
 
 
         public DirectoryInfo assemblyDir;
-        public List<DwgBlock> _cashList;
+        public List<DwgBlock> _cacheList;
 
         public bool isActiveFilter = false;
         public static TreeViewItem CurrentEditedLibrary = null;
@@ -73,7 +73,7 @@ namespace WelroNo.UI.View
 
 
 
-            _cashList = new List<DwgBlock>();
+            _cacheList = new List<DwgBlock>();
             ImgWidth = 96.0; //default value (medium)
 
             assemblyDir = new FileInfo(Assembly.GetAssembly(GetType()).Location).Directory;
@@ -163,11 +163,9 @@ namespace WelroNo.UI.View
         /// </summary>
         private Library GetLibFromINI(string path, int type)
         {
-            Library _lib;
             try
             {
-                _lib = new Library(path, type);
-                return _lib;
+                return new Library(path, type);
             }
             catch
             {
@@ -188,7 +186,7 @@ namespace WelroNo.UI.View
             // ItemsSource is detached before the cache is cleared and refilled so the list never
             // shows a collection while it is being changed.
             lstw.ItemsSource = null;
-            _cashList.Clear();
+            _cacheList.Clear();
             lib.LoadIni();
             var allfiles = new List<FileInfo>();
             foreach (var ft in filesOfType)
@@ -201,11 +199,11 @@ namespace WelroNo.UI.View
 
 
             #region Replaced some stuff
-            _cashList = DwgBlock.FromFileList(allfiles).ToList(); //using our ienumerable<DwgBlock>
-            lstw.ItemsSource = _cashList;
+            _cacheList = DwgBlock.FromFileList(allfiles).ToList(); //using our ienumerable<DwgBlock>
+            lstw.ItemsSource = _cacheList;
             // Previews are made after ItemsSource is set, at the current ImgWidth, one file at a
             // time on the UI thread.
-            _cashList.ForEach(item => c.GeneratePreview(item, ImgWidth));
+            _cacheList.ForEach(item => c.GeneratePreview(item, ImgWidth));
 
             #endregion
         }
@@ -221,18 +219,16 @@ namespace WelroNo.UI.View
             var interopHelper = new WindowInteropHelper(libv);
             if (autoCADeditor != null)
             {
-                var wHandle = Autodesk.AutoCAD.ApplicationServices.Application.MainWindow.Handle;
-                interopHelper.Owner = wHandle;
+                interopHelper.Owner = Autodesk.AutoCAD.ApplicationServices.Application.MainWindow.Handle;
             }
-            var dl = libv.ShowDialog();
-            if (dl == true)
+            if (libv.ShowDialog() == true)
             {
-                var p = libv.DataContext as LibraryViewModel;
-                if (p != null)
+                var viewModel = libv.DataContext as LibraryViewModel;
+                if (viewModel != null)
                 {
-                    var l = new Library(p.Path) { type = 0, Colour = p.Colour, LayerName = p.Layer, Name = p.Name };
-                    l.SaveIni();
-                    AddLibraryToTreeView(l);
+                    var lib = new Library(viewModel.Path) { type = 0, Colour = viewModel.Colour, LayerName = viewModel.Layer, Name = viewModel.Name };
+                    lib.SaveIni();
+                    AddLibraryToTreeView(lib);
                 }
             }
 
@@ -284,8 +280,7 @@ namespace WelroNo.UI.View
             var interopHelper = new WindowInteropHelper(libv);
             if (autoCADeditor != null)
             {
-                var wHandle = Autodesk.AutoCAD.ApplicationServices.Application.MainWindow.Handle;
-                interopHelper.Owner = wHandle;
+                interopHelper.Owner = Autodesk.AutoCAD.ApplicationServices.Application.MainWindow.Handle;
             }
             //assign currently editing lib in treeview, before the dialog's OK hands the library on
             CurrentEditedLibrary = treeview_Folders.SelectedItem as TreeViewItem;
@@ -461,12 +456,12 @@ namespace WelroNo.UI.View
 
             // Sub-ini entries of the expanded folder itself go in at index 0, ahead of its
             // subfolders.
-            foreach (var k in curLibs)
+            foreach (var iniPath in curLibs)
             {
-                if (File.Exists(k))
+                if (File.Exists(iniPath))
                 {
                     Library subLib =
-                       GetLibFromINI(k, 1);
+                       GetLibFromINI(iniPath, 1);
                     if (subLib != null)
                     {
                         var tviSubDirs = new TreeViewItem();
@@ -572,11 +567,11 @@ namespace WelroNo.UI.View
             int itemsVisible = 0;
             foreach (var item in lstw.Items)
             {
-                if (item is DwgBlock fileInfo)
+                if (item is DwgBlock block)
                 {
                     // One non-matching name is enough to rebuild the whole list from the cache, so
                     // the loop stops after the first such name.
-                    if (tbFilter.Text != "" && !fileInfo.Name.ToLower().Contains(tbFilter.Text.ToLower()))
+                    if (tbFilter.Text != "" && !block.Name.ToLower().Contains(tbFilter.Text.ToLower()))
                     {
                         FilterBlockList(tbFilter.Text.ToLower());
                         isActiveFilter = true;
@@ -599,7 +594,7 @@ namespace WelroNo.UI.View
             lstw.ItemsSource = null;
             // filterTxt must already be lowercase, because only the item names are lowercased
             // here.
-            var list = _cashList.Where(item => item.Name.ToLower().Contains(filterTxt)).ToList();
+            var list = _cacheList.Where(item => item.Name.ToLower().Contains(filterTxt)).ToList();
             lstw.ItemsSource = list;
             ImageConvert c = new ImageConvert();
 

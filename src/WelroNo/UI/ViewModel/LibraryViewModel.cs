@@ -39,9 +39,7 @@ namespace WelroNo.UI.ViewModel
         {
             get
             {
-                string error = _library[propertyName];
-
-                return error;
+                return _library[propertyName];
             }
         }
     }
