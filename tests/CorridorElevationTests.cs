@@ -99,7 +99,7 @@ public class CorridorElevationTests
     {
         var space = (BlockTableRecord)db.CurrentSpaceId.GetObject(OpenMode.ForWrite);
         space.AppendEntity(new DBText { TextString = "keep" });
-        space.AppendEntity(new DBText { TextString = "elevation", XData = new ResultBuffer(new TypedValue(1001, AppName), new TypedValue(1000, "6_451_730_0_0")) });
+        space.AppendEntity(new DBText { TextString = "elevation", XData = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, AppName), new TypedValue((int)DxfCode.ExtendedDataAsciiString, "6_451_730_0_0")) });
 
         new CivilDBAccess().DeleteByXData(AppName, new List<string>());
 

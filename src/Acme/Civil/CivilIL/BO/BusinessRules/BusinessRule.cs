@@ -110,9 +110,7 @@ namespace Acme.Civil.CivilIL.BO.BusinessRules
             PropertyInfo propertyInfo = businessObject.GetType().GetProperty(this.property);
             // Returns the value boxed as object. Value-type properties such as bool or double need
             // unboxing by the caller.
-            object value = propertyInfo.GetValue(businessObject, null);
-
-            return value;
+            return propertyInfo.GetValue(businessObject, null);
         }
 
         #endregion
