@@ -16,7 +16,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Input;
-using DelegateCommand = WelroNo.UI.RelayCommand;
+using WelroNo.UI;
 
 namespace FenreLor.CorridorElevation.ViewModel
 {
@@ -44,16 +44,16 @@ namespace FenreLor.CorridorElevation.ViewModel
         private double _textOffset;
         private bool _useUserOffset;
         private double _frequency;
-        private DelegateCommand dialogOkCMD;
-        private DelegateCommand dialogCloseCMD;
-        private DelegateCommand corridorSelectionChengedCMD;
-        private DelegateCommand corridorSubAssembliesSelectAllCMD;
-        private DelegateCommand corridorSubAssembliesUnSelectAllCMD;
-        private DelegateCommand corridorSelectAllCMD;
-        private DelegateCommand corridorUnSelectAllCMD;
-        private DelegateCommand textPlacmentDefaultCMD;
-        private DelegateCommand textPlacmentAllCMD;
-        private DelegateCommand textPlacmentNoneCMD;
+        private RelayCommand dialogOkCMD;
+        private RelayCommand dialogCloseCMD;
+        private RelayCommand corridorSelectionChengedCMD;
+        private RelayCommand corridorSubAssembliesSelectAllCMD;
+        private RelayCommand corridorSubAssembliesUnSelectAllCMD;
+        private RelayCommand corridorSelectAllCMD;
+        private RelayCommand corridorUnSelectAllCMD;
+        private RelayCommand textPlacmentDefaultCMD;
+        private RelayCommand textPlacmentAllCMD;
+        private RelayCommand textPlacmentNoneCMD;
 
         #endregion
 
@@ -681,7 +681,7 @@ namespace FenreLor.CorridorElevation.ViewModel
             {
                 if (dialogOkCMD == null)
                 {
-                    dialogOkCMD = new DelegateCommand(x => DialogOk());
+                    dialogOkCMD = new RelayCommand(x => DialogOk());
                 }
                 return dialogOkCMD;
             }
@@ -692,7 +692,7 @@ namespace FenreLor.CorridorElevation.ViewModel
             {
                 if (dialogCloseCMD == null)
                 {
-                    dialogCloseCMD = new DelegateCommand(x => DialogClose());
+                    dialogCloseCMD = new RelayCommand(x => DialogClose());
                 }
                 return dialogCloseCMD;
             }
@@ -703,7 +703,7 @@ namespace FenreLor.CorridorElevation.ViewModel
             {
                 if (corridorSelectionChengedCMD == null)
                 {
-                    corridorSelectionChengedCMD = new DelegateCommand(x => CorridorSelectionChenged());
+                    corridorSelectionChengedCMD = new RelayCommand(x => CorridorSelectionChenged());
                 }
                 return corridorSelectionChengedCMD;
             }
@@ -738,7 +738,7 @@ namespace FenreLor.CorridorElevation.ViewModel
             {
                 if (corridorSubAssembliesSelectAllCMD == null)
                 {
-                    corridorSubAssembliesSelectAllCMD = new DelegateCommand(x => CheckAllSubAssemblies());
+                    corridorSubAssembliesSelectAllCMD = new RelayCommand(x => CheckAllSubAssemblies());
                 }
                 return corridorSubAssembliesSelectAllCMD;
             }
@@ -753,7 +753,7 @@ namespace FenreLor.CorridorElevation.ViewModel
             {
                 if (corridorSubAssembliesUnSelectAllCMD == null)
                 {
-                    corridorSubAssembliesUnSelectAllCMD = new DelegateCommand(x => UnCheckAllSubAssemblies());
+                    corridorSubAssembliesUnSelectAllCMD = new RelayCommand(x => UnCheckAllSubAssemblies());
                 }
                 return corridorSubAssembliesUnSelectAllCMD;
             }
@@ -768,7 +768,7 @@ namespace FenreLor.CorridorElevation.ViewModel
             {
                 if (corridorSelectAllCMD == null)
                 {
-                    corridorSelectAllCMD = new DelegateCommand(x => CheckAllCorridors());
+                    corridorSelectAllCMD = new RelayCommand(x => CheckAllCorridors());
                 }
                 return corridorSelectAllCMD;
             }
@@ -783,7 +783,7 @@ namespace FenreLor.CorridorElevation.ViewModel
             {
                 if (corridorUnSelectAllCMD == null)
                 {
-                    corridorUnSelectAllCMD = new DelegateCommand(x => UnCheckAllCorridors());
+                    corridorUnSelectAllCMD = new RelayCommand(x => UnCheckAllCorridors());
                 }
                 return corridorUnSelectAllCMD;
             }
@@ -798,7 +798,7 @@ namespace FenreLor.CorridorElevation.ViewModel
             {
                 if (textPlacmentDefaultCMD == null)
                 {
-                    textPlacmentDefaultCMD = new DelegateCommand(x => CheckDefaultTextPlacment());
+                    textPlacmentDefaultCMD = new RelayCommand(x => CheckDefaultTextPlacment());
                 }
                 return textPlacmentDefaultCMD;
             }
@@ -810,7 +810,7 @@ namespace FenreLor.CorridorElevation.ViewModel
             {
                 if (textPlacmentAllCMD == null)
                 {
-                    textPlacmentAllCMD = new DelegateCommand(x => CheckAllTextPlacment());
+                    textPlacmentAllCMD = new RelayCommand(x => CheckAllTextPlacment());
                 }
                 return textPlacmentAllCMD;
             }
@@ -821,7 +821,7 @@ namespace FenreLor.CorridorElevation.ViewModel
             {
                 if (textPlacmentNoneCMD == null)
                 {
-                    textPlacmentNoneCMD = new DelegateCommand(x => UnCheckAllTextPlacment());
+                    textPlacmentNoneCMD = new RelayCommand(x => UnCheckAllTextPlacment());
                 }
                 return textPlacmentNoneCMD;
             }
